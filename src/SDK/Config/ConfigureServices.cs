@@ -66,6 +66,7 @@ namespace SDK
             services.AddScoped<ICompanyProfilesService, CompanyProfilesService>();
             services.AddScoped<ILogService, LogService>();
             services.AddScoped<ISupplierRegistriesService, SupplierRegistriesService>();
+            services.AddScoped<Interfaces.IAppParametersService>(provider => new Services.AppParametersService(provider.GetRequiredService<IHttpClientFactory>()));
             return services;
         }
     }

@@ -4,7 +4,7 @@ using System.Net.Http;
 using System.Net.Http.Json;
 using System.Threading;
 using System.Threading.Tasks;
-using CosmoONE.PortalService.Dtos;
+using VeldaBex.PortalService.Dtos;
 using Microsoft.Extensions.Logging;
 using SDK.Interfaces.Scoring;
 using SDK.Services.Common;

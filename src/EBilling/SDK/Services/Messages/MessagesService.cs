@@ -1,5 +1,5 @@
-using CosmoONE.PortalService.Dtos;
-using CosmoONE.PortalService.Dtos.Filter;
+using VeldaBex.PortalService.Dtos;
+using VeldaBex.PortalService.Dtos.Filter;
 using SDK.Interfaces.Messages;
 using SDK.Services.Common;
 using System.Net.Http;

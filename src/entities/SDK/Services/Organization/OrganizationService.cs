@@ -1,6 +1,6 @@
-using CosmoONE.Common.Utilities;
-using CosmoONE.PortalService.Dtos;
-using CosmoONE.PortalService.Dtos.Filter;
+using VeldaBex.Common.Utilities;
+using VeldaBex.PortalService.Dtos;
+using VeldaBex.PortalService.Dtos.Filter;
 using SDK.Interfaces.Organization;
 using SDK.Services.Common;
 using System.Net.Http;

@@ -1,0 +1,6 @@
+namespace Billing.API.DTOs.Models
+{
+    public class ApplicationDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace VeldaBex.Common.Utilities.Base
+{
+    public class PageResult<T>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace VeldaBex.PortalService.Dtos.Filter
+{
+    public class OrganizationDtoCriteriaNew
+    {
+    }
+}

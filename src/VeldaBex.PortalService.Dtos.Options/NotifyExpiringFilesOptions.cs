@@ -1,0 +1,6 @@
+namespace VeldaBex.PortalService.Dtos.Options
+{
+    public class NotifyExpiringFilesOptions
+    {
+    }
+}

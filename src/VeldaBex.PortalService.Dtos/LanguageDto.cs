@@ -1,0 +1,9 @@
+namespace VeldaBex.PortalService.Dtos
+{
+    public class LanguageDto
+    {
+        public int Id { get; set; }
+        public string Code { get; set; }
+        public string Name { get; set; }
+    }
+}

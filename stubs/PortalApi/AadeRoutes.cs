@@ -1,0 +1,8 @@
+namespace PortalApi;
+
+public static class AadeRoutes
+{
+    public static void Map(WebApplication app)
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace PortalApi;
+
+public static class RegistrationRoutes
+{
+    public static void Map(WebApplication app)
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace PortalApi;
+
+public static class SettingsRoutes
+{
+    public static void Map(WebApplication app)
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace PortalApi;
+
+public static class SupplierCategoryRoutes
+{
+    public static void Map(WebApplication app)
+    {
+    }
+}
