@@ -11,7 +11,7 @@ namespace SDK.Services.Aade
         public AadeService()
         {
             httpClient = new HttpClient();
-            httpClient.BaseAddress = new Uri("https://taxinfo-gateway.example/api/opendata/");
+            httpClient.BaseAddress = new Uri(Environment.GetEnvironmentVariable("AADE_BASE_ADDRESS") ?? "https://taxinfo-gateway.example/api/opendata/");
         }
         public async Task<AadeResponseDto> GetAadeInfo(string taxId, CancellationToken cancellationToken)
         {

@@ -25,7 +25,7 @@ namespace SDK.Services.Tender
                 }
                 using (var client = _clientFactory.CreateClient("public"))
                 {
-                    HttpResponseMessage response = await client.GetAsync($"portal/noname/tenders{queryVariables}", cancellationToken);
+                    HttpResponseMessage response = await client.GetAsync($"portal/noname/tenders?{queryVariables}", cancellationToken);
                     response.EnsureSuccessStatusCode();
                     var json = await response.Content.ReadAsStringAsync();
                     return !string.IsNullOrEmpty(json) ? DeserializeJson<List<TenderDto>>(json) : new List<TenderDto>();
