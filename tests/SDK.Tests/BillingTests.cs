@@ -1,5 +1,5 @@
-using System.Net.Http.Json;
 using Billing.API.DTOs.Models;
+using PortalApi;
 using SDK.Interfaces.Billing;
 
 namespace SDK.Tests;
@@ -15,9 +15,7 @@ public class BillingTests(StandInFixture standIn)
 
         Assert.Empty(await billing.GetApplicationsByPartyIdAndCustomerCode(partyId, "MOH"));
 
-        var client = standIn.Get<IHttpClientFactory>().CreateClient("GatewayClient");
-        var added = await client.PostAsJsonAsync("billing-api/Applications", new ApplicationDto { PartyId = partyId, CustomerCode = "MOH", Name = "e-Procurement" });
-        added.EnsureSuccessStatusCode();
+        BillingRoutes.Applications.Add(new ApplicationDto { PartyId = partyId, CustomerCode = "MOH", Name = "e-Procurement" });
 
         var application = Assert.Single(await billing.GetApplicationsByPartyIdAndCustomerCode(partyId, "MOH"));
         Assert.Equal("e-Procurement", application.Name);
