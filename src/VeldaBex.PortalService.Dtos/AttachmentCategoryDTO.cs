@@ -2,5 +2,7 @@ namespace VeldaBex.PortalService.Dtos
 {
     public class AttachmentCategoryDTO
     {
+        public Guid Code { get; set; }
+        public string Name { get; set; }
     }
 }

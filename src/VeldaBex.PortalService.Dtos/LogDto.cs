@@ -2,5 +2,6 @@ namespace VeldaBex.PortalService.Dtos
 {
     public class LogDto
     {
+        public string Message { get; set; }
     }
 }
