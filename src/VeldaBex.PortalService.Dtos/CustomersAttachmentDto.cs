@@ -10,5 +10,6 @@ namespace VeldaBex.PortalService.Dtos
         public DateTime? ExpirationDate { get; set; }
         public Guid? MessageCode { get; set; }
         public string ContainerName { get; set; }
+        public Guid? SupplierRegistryCode { get; set; }
     }
 }
