@@ -2,5 +2,6 @@ namespace VeldaBex.PortalService.Dtos
 {
     public class ConfigDto
     {
+        public string Name { get; set; }
     }
 }

@@ -1,9 +1,19 @@
+using VeldaBex.PortalService.Dtos;
+
 namespace PortalApi;
 
 public static class CustomerRoutes
 {
+    static readonly List<CustomersThemeDto> Themes = [new() { Id = 1, CustomerCode = "MOH", Name = "Ministry blue" }, new() { Id = 2, CustomerCode = "NGH", Name = "Hospital green" }];
+    static readonly List<CustomerSettingDto> Settings = [new() { Id = 1, Name = "SupplierSelfRegistration" }, new() { Id = 2, Name = "QuestionnaireApproval" }];
+
     public static void Map(WebApplication app)
     {
+        app.MapGet("portal/noname/customers", (string code, string name) =>
+            Store.Customers.Where(c => (code == null || c.Code == code) && (name == null || c.Name == name)).ToList());
+        app.MapGet("portal/noname/customers/customerstheme", (string customerCode) =>
+            Themes.Where(t => customerCode == null || t.CustomerCode == customerCode).ToList());
+        app.MapGet("portal/noname/customers/settings", () => Settings);
         app.MapGet("portal/noname/customers/customerslanguages", (string customerCode) =>
         {
             var customer = customerCode == null ? Store.Customers[0] : Store.Customers.FirstOrDefault(c => c.Code == customerCode);

@@ -25,7 +25,7 @@ namespace SDK.Services.Language
         {
             var languageCacheKey = $"{languageCode}_{application}_{module}";
 
-            if (!_translations.ContainsKey(languageCacheKey))
+            if (!_translations.ContainsKey(languageCode))
             {
                 var client = _clientFactory.CreateClient("GatewayClient");
                 var response = await client.GetAsync($"GetLanguage/{languageCode}");
