@@ -2,5 +2,6 @@ namespace VeldaBex.PortalService.Dtos
 {
     public class InviteOrganizationsDto
     {
+        public List<OrganizationDto> Organizations { get; set; }
     }
 }

@@ -10,5 +10,7 @@ namespace VeldaBex.PortalService.Dtos
         public bool IsActive { get; set; }
         public bool IsAdministration { get; set; }
         public DateTime CreatedAt { get; set; }
+        public string InvitationReferenceCode { get; set; }
+        public bool InvitationOpened { get; set; }
     }
 }

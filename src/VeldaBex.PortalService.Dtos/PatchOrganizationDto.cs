@@ -2,5 +2,6 @@ namespace VeldaBex.PortalService.Dtos
 {
     public class PatchOrganizationDto
     {
+        public string Name { get; set; }
     }
 }

@@ -2,5 +2,6 @@ namespace VeldaBex.PortalService.Dtos
 {
     public class PatchUserDto
     {
+        public string Name { get; set; }
     }
 }

@@ -2,5 +2,8 @@ namespace VeldaBex.PortalService.Dtos
 {
     public class RegistrationNumberTypeDto
     {
+        public int Id { get; set; }
+        public string Code { get; set; }
+        public string Name { get; set; }
     }
 }

@@ -9,5 +9,8 @@ namespace VeldaBex.PortalService.Dtos
         public string Email { get; set; }
         public bool IsActive { get; set; }
         public DateTime CreatedAt { get; set; }
+        public string UserGroupSystemCode { get; set; }
+        public bool AcceptedTerms { get; set; }
+        public bool CredentialsReset { get; set; }
     }
 }

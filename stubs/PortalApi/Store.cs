@@ -28,9 +28,9 @@ public static class Store
 
     public static readonly List<UserDto> Users =
     [
-        new() { Id = 1, Guid = Guid.Parse("11111111-1111-1111-1111-111111111111"), OrganizationId = 1, Name = "Eleni Admin", Email = "admin@moh.example", IsActive = true, CreatedAt = new DateTime(2024, 1, 10) },
-        new() { Id = 2, Guid = Guid.Parse("22222222-2222-2222-2222-222222222222"), OrganizationId = 2, Name = "Nikos Buyer", Email = "buyer@ngh.example", IsActive = true, CreatedAt = new DateTime(2024, 2, 1) },
-        new() { Id = 3, Guid = Guid.Parse("33333333-3333-3333-3333-333333333333"), OrganizationId = 3, Name = "Maria Sales", Email = "sales@medisupply.example", IsActive = true, CreatedAt = new DateTime(2025, 3, 15) },
-        new() { Id = 4, Guid = Guid.Parse("44444444-4444-4444-4444-444444444444"), OrganizationId = 4, Name = "Kostas Former", Email = "info@orthotech.example", IsActive = false, CreatedAt = new DateTime(2025, 6, 20) },
+        new() { Id = 1, Guid = Guid.Parse("11111111-1111-1111-1111-111111111111"), OrganizationId = 1, Name = "Eleni Admin", Email = "admin@moh.example", IsActive = true, CreatedAt = new DateTime(2024, 1, 10), UserGroupSystemCode = "MOH_ADMIN" },
+        new() { Id = 2, Guid = Guid.Parse("22222222-2222-2222-2222-222222222222"), OrganizationId = 2, Name = "Nikos Buyer", Email = "buyer@ngh.example", IsActive = true, CreatedAt = new DateTime(2024, 2, 1), UserGroupSystemCode = "NGH_BUYER" },
+        new() { Id = 3, Guid = Guid.Parse("33333333-3333-3333-3333-333333333333"), OrganizationId = 3, Name = "Maria Sales", Email = "sales@medisupply.example", IsActive = true, CreatedAt = new DateTime(2025, 3, 15), UserGroupSystemCode = "SUPPLIER_FILES" },
+        new() { Id = 4, Guid = Guid.Parse("44444444-4444-4444-4444-444444444444"), OrganizationId = 4, Name = "Kostas Former", Email = "info@orthotech.example", IsActive = false, CreatedAt = new DateTime(2025, 6, 20), UserGroupSystemCode = "SUPPLIER" },
     ];
 }
