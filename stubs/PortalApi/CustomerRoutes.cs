@@ -4,7 +4,7 @@ namespace PortalApi;
 
 public static class CustomerRoutes
 {
-    static readonly List<CustomersThemeDto> Themes = [new() { Id = 1, CustomerCode = "MOH", Name = "Ministry blue" }, new() { Id = 2, CustomerCode = "NGH", Name = "Hospital green" }];
+    static readonly List<CustomersThemeDto> Themes = [new() { Id = 1, CustomerCode = "7c0e5b1a-3f2d-4e8a-9b61-0a4d2c8e1001", Name = "Ministry blue" }, new() { Id = 2, CustomerCode = "7c0e5b1a-3f2d-4e8a-9b61-0a4d2c8e1002", Name = "Hospital green" }];
     static readonly List<CustomerSettingDto> Settings = [new() { Id = 1, Name = "SupplierSelfRegistration" }, new() { Id = 2, Name = "QuestionnaireApproval" }];
 
     public static void Map(WebApplication app)

@@ -22,8 +22,8 @@ public static class Store
 
     public static readonly List<CustomerDto> Customers =
     [
-        new() { Id = 1, Code = "MOH", PartyId = 1, Name = "Ministry of Health", Languages = [Languages[0], Languages[1]] },
-        new() { Id = 2, Code = "NGH", PartyId = 2, Name = "North General Hospital", Languages = [Languages[1], Languages[2]] },
+        new() { Id = 1, Code = "7c0e5b1a-3f2d-4e8a-9b61-0a4d2c8e1001", PartyId = 1, Name = "Ministry of Health", Languages = [Languages[0], Languages[1]] },
+        new() { Id = 2, Code = "7c0e5b1a-3f2d-4e8a-9b61-0a4d2c8e1002", PartyId = 2, Name = "North General Hospital", Languages = [Languages[1], Languages[2]] },
     ];
 
     public static readonly List<UserDto> Users =

@@ -6,9 +6,9 @@ public static class TenderRoutes
 {
     public static readonly List<TenderDto> Tenders =
     [
-        new() { CustomerCode = "MOH", Title = "Surgical masks 2026" },
-        new() { CustomerCode = "MOH", Title = "Vaccine cold-chain logistics" },
-        new() { CustomerCode = "NGH", Title = "MRI scanner maintenance" },
+        new() { CustomerCode = "7c0e5b1a-3f2d-4e8a-9b61-0a4d2c8e1001", Title = "Surgical masks 2026" },
+        new() { CustomerCode = "7c0e5b1a-3f2d-4e8a-9b61-0a4d2c8e1001", Title = "Vaccine cold-chain logistics" },
+        new() { CustomerCode = "7c0e5b1a-3f2d-4e8a-9b61-0a4d2c8e1002", Title = "MRI scanner maintenance" },
     ];
 
     public static void Map(WebApplication app)

@@ -16,8 +16,8 @@ public static class UserRoutes
     // A customer's groups serve that customer's organization; groups without a customer serve suppliers.
     public static readonly List<CustomerUserGroupDto> Groups =
     [
-        new() { SystemCode = "MOH_ADMIN", Name = "Administrators", CustomerCode = "MOH", ServiceIds = [1, 2, 3] },
-        new() { SystemCode = "NGH_BUYER", Name = "Buyers", CustomerCode = "NGH", ServiceIds = [1, 3] },
+        new() { SystemCode = "MOH_ADMIN", Name = "Administrators", CustomerCode = "7c0e5b1a-3f2d-4e8a-9b61-0a4d2c8e1001", ServiceIds = [1, 2, 3] },
+        new() { SystemCode = "NGH_BUYER", Name = "Buyers", CustomerCode = "7c0e5b1a-3f2d-4e8a-9b61-0a4d2c8e1002", ServiceIds = [1, 3] },
         new() { SystemCode = "SUPPLIER", Name = "Supplier users", ServiceIds = [1] },
         new() { SystemCode = "SUPPLIER_FILES", Name = "Supplier file managers", ServiceIds = [1, 2] },
     ];

@@ -13,12 +13,12 @@ public class BillingTests(StandInFixture standIn)
         var billing = standIn.Get<IBillingService>();
         const int partyId = 7001;
 
-        Assert.Empty(await billing.GetApplicationsByPartyIdAndCustomerCode(partyId, "MOH"));
+        Assert.Empty(await billing.GetApplicationsByPartyIdAndCustomerCode(partyId, Store.Customers[0].Code));
 
-        BillingRoutes.Applications.Add(new ApplicationDto { PartyId = partyId, CustomerCode = "MOH", Name = "e-Procurement" });
+        BillingRoutes.Applications.Add(new ApplicationDto { PartyId = partyId, CustomerCode = Store.Customers[0].Code, Name = "e-Procurement" });
 
-        var application = Assert.Single(await billing.GetApplicationsByPartyIdAndCustomerCode(partyId, "MOH"));
+        var application = Assert.Single(await billing.GetApplicationsByPartyIdAndCustomerCode(partyId, Store.Customers[0].Code));
         Assert.Equal("e-Procurement", application.Name);
-        Assert.Empty(await billing.GetApplicationsByPartyIdAndCustomerCode(partyId, "NGH"));
+        Assert.Empty(await billing.GetApplicationsByPartyIdAndCustomerCode(partyId, Store.Customers[1].Code));
     }
 }

@@ -1,3 +1,4 @@
+using PortalApi;
 using SDK.Interfaces.Customer;
 using SDK.Interfaces.Integration;
 
@@ -11,8 +12,8 @@ public class CustomerTests(StandInFixture standIn)
     {
         var customers = standIn.Get<ICustomerService>();
 
-        Assert.Equal("North General Hospital", Assert.Single(await customers.GetCustomersAsync(new() { Code = "NGH" }, default)).Name);
-        Assert.Equal("Hospital green", Assert.Single(await customers.GetCustomersThemeAsync(new() { CustomerCode = "NGH" }, default)).Name);
+        Assert.Equal("North General Hospital", Assert.Single(await customers.GetCustomersAsync(new() { Code = Store.Customers[1].Code }, default)).Name);
+        Assert.Equal("Hospital green", Assert.Single(await customers.GetCustomersThemeAsync(new() { CustomerCode = Store.Customers[1].Code }, default)).Name);
         Assert.Contains(await customers.GetCustomerSettingDtos(), s => s.Name == "SupplierSelfRegistration");
     }
 

@@ -13,7 +13,7 @@ public class EmailTests(StandInFixture standIn)
     public async Task TemplateIsUpdatedAndReadBackWithItsKeywords()
     {
         var email = standIn.Get<IEmailService>();
-        var language = (await email.GetEmailLanguages("MOH", default))[1];
+        var language = (await email.GetEmailLanguages(Store.Customers[0].Code, default))[1];
         var type = (await email.GetEmailTemplatesDdlAsync(default)).Single(t => t.Name == "Expiring files").TemplateType;
         var template = Assert.Single(await email.GetEmailTemplatesAsync(default, language.Id, type));
         template.Subject = "Renew your files " + Guid.NewGuid();

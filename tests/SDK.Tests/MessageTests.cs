@@ -1,3 +1,4 @@
+using PortalApi;
 using SDK.Interfaces.Messages;
 using VeldaBex.PortalService.Dtos;
 using VeldaBex.PortalService.Dtos.Filter;
@@ -14,7 +15,7 @@ public class MessageTests(StandInFixture standIn)
         var since = DateTime.Now.AddMinutes(-1).ToString("s");
         var subject = "Offer " + Guid.NewGuid();
 
-        var admin = await messages.GetAdminByCustomerCodeAsync(new CustomerDtoCriteria { Code = "NGH" }, default);
+        var admin = await messages.GetAdminByCustomerCodeAsync(new CustomerDtoCriteria { Code = Store.Customers[1].Code }, default);
         var sender = await messages.GetReplyOrganization(3, default);
         var sent = await messages.CreateNewMessage(new MessageHeaderDto { SenderPartyId = sender.Id, RecipientPartyId = admin.Id, Subject = subject }, default);
         Assert.Equal("North General Hospital", admin.Name);

@@ -1,3 +1,4 @@
+using PortalApi;
 using SDK.Interfaces.Organization;
 using SDK.Interfaces.User;
 using VeldaBex.PortalService.Dtos;
@@ -21,7 +22,7 @@ public class OrganizationTests(StandInFixture standIn)
         Assert.Equal("Panacea Labs", (await organizations.GetViewOrganizationById(org.id, default)).Name);
         Assert.Equal(org.adminpartyid, (await organizations.GetOrganizationAdministrator(org.id, default)).Id);
         Assert.True((await organizations.GetOrganizationById(await organizations.GetAdministrationId(default), default)).IsAdministration);
-        Assert.Equal("MOH", await organizations.GetGlobalDirectoryCustomerCode());
+        Assert.Equal(Store.Customers[0].Code, await organizations.GetGlobalDirectoryCustomerCode());
 
         await standIn.Get<IUserService>().SaveCustomerUserGroup(org.adminpartyid, "SUPPLIER_FILES");
         Assert.Equal([null, null], (await organizations.GetServicesAsync(org.id, default)).Select(s => s.Roles));

@@ -1,3 +1,4 @@
+using PortalApi;
 using SDK.Interfaces.Scoring;
 
 namespace SDK.Tests;
@@ -15,7 +16,7 @@ public class ScoringTests(StandInFixture standIn)
         Assert.True(await service.CheckScoringCategoryExists(category.Code, default));
         Assert.True(await service.UpdateLocalizations(new() { Code = category.Code, CustomerCode = customer, Name = "Delivery speed" }, default));
         Assert.Equal("Delivery speed", Assert.Single(await service.GetScoringCategories(customer, default)).Name);
-        Assert.Contains(await service.GetCustomerLanguages("MOH", default), l => l.Code == "el");
+        Assert.Contains(await service.GetCustomerLanguages(Store.Customers[0].Code, default), l => l.Code == "el");
 
         Assert.True(await service.UpdateScoringEntries([new() { PartyId = 3, OrganizationIdentifier = "090000002", ScoringCategoryCode = category.Code, Score = 4 }], default));
         Assert.True(await service.UpdateScoringEntries([new() { PartyId = 3, OrganizationIdentifier = "090000002", ScoringCategoryCode = category.Code, Score = 5 }], default));

@@ -1,3 +1,4 @@
+using PortalApi;
 using SDK.Interfaces.Category;
 
 namespace SDK.Tests;
@@ -17,7 +18,7 @@ public class SupplierCategoryTests(StandInFixture standIn)
         Assert.Contains(await service.GetCategoriesByPartyId(3, default), c => c.Code == code);
         Assert.True(await service.UpdateSupplierCategoryLocalizations(new() { Code = code, Name = "Sterile gloves" }, default));
         Assert.Contains(await service.GetCategories(default), c => c.Code == code && c.Name == "Sterile gloves");
-        Assert.Contains(await service.GetCustomerLanguages("NGH", default), l => l.Code == "de");
+        Assert.Contains(await service.GetCustomerLanguages(Store.Customers[1].Code, default), l => l.Code == "de");
         Assert.True(await service.DeleteSupplierCategoryLocalizations(code, default));
         Assert.DoesNotContain(await service.GetCategoriesByPartyId(3, default), c => c.Code == code);
     }
