@@ -1,5 +1,6 @@
 using Microsoft.Extensions.DependencyInjection;
 using SDK;
+using SDK.Interfaces.Aade;
 using SDK.Interfaces.Language;
 using SDK.Interfaces.Organization;
 using SDK.Interfaces.User;
@@ -27,3 +28,7 @@ foreach (var organization in organizations)
 
 var user = await provider.GetRequiredService<IUserService>().GetUserDtoByGuid("33333333-3333-3333-3333-333333333333", CancellationToken.None);
 Console.WriteLine(user.HasError ? $"User: error {user.ErrorMessage}" : $"User: {user.UserDto.Name} <{user.UserDto.Email}>");
+
+var record = (await provider.GetRequiredService<IAadeService>().GetAadeInfo(organizations[0].Vat, CancellationToken.None))
+    .info.body.rgwspublic2afmmethodresponse.result.rg_ws_public2_result_rttype;
+Console.WriteLine($"AADE record of {organizations[0].Vat}: {record.basic_rec?.onomasia ?? record.error_rec?.error_descr}");
