@@ -3,7 +3,7 @@ namespace PortalApi;
 public static class LanguageRoutes
 {
     // Each language's translations, as the JSON text the portal keeps for it.
-    static readonly Dictionary<string, string> Translations = new()
+    public static readonly Dictionary<string, string> Translations = new()
     {
         ["el"] = """{"Save":"Αποθήκευση","Cancel":"Ακύρωση"}""",
         ["en"] = """{"Save":"Save","Cancel":"Cancel"}""",

@@ -1,3 +1,4 @@
+using PortalApi;
 using SDK.Interfaces.Language;
 using SDK.Interfaces.Settings;
 
@@ -13,6 +14,20 @@ public class LanguageTests(StandInFixture standIn)
         await language.LoadTranslationsAsync("el", "portal", "news");
 
         Assert.Contains("Αποθήκευση", language.GetTranslation("el"));
+    }
+
+    [Fact]
+    public async Task LoadedTranslationsAreNotFetchedAgain()
+    {
+        var language = standIn.Get<ILanguageService>();
+        await language.LoadTranslationsAsync("en", "portal", "news");
+        var loaded = language.GetTranslation("en");
+
+        LanguageRoutes.Translations["en"] = loaded.Replace("Cancel", "Abort");
+        await language.LoadTranslationsAsync("en", "portal", "menu");
+        LanguageRoutes.Translations["en"] = loaded;
+
+        Assert.Equal(loaded, language.GetTranslation("en"));
     }
 
     [Fact]
