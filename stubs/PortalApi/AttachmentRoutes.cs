@@ -67,9 +67,7 @@ public static class AttachmentRoutes
 
         // The SDK sends an empty value for an open end of the range.
         app.MapGet("portal/attachments/expiration", (string fromDate, string toDate) =>
-            Organizations(Files.Where(f => f.ExpirationDate != null
-                && (string.IsNullOrEmpty(fromDate) || f.ExpirationDate.Value.Date >= DateTime.Parse(fromDate))
-                && (string.IsNullOrEmpty(toDate) || f.ExpirationDate.Value.Date <= DateTime.Parse(toDate)))));
+            Organizations(Files.Where(f => f.ExpirationDate != null && UserRoutes.InRange(f.ExpirationDate.Value, fromDate, toDate))));
     }
 
     public static List<CustomersAttachmentDto> Save(List<CustomersAttachmentDto> store, List<CustomersAttachmentDto> files)

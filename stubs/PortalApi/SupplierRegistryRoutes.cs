@@ -76,9 +76,7 @@ public static class SupplierRegistryRoutes
             {
                 return Results.NotFound();
             }
-            files.ForEach(f => f.Id = ++lastId);
-            Attachments.AddRange(files);
-            return Results.Ok(files);
+            return Results.Ok(AttachmentRoutes.Save(Attachments, files));
         });
 
         app.MapGet("portal/SupplierRegistries/registryAttachments", (string supplierRegistryCode) =>
