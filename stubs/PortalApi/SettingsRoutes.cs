@@ -56,8 +56,8 @@ public static class SettingsRoutes
         MapList(app, "portal/noname/settings/timezones", Timezones, t => t.Code);
         MapList(app, "portal/noname/settings/currencies", Currencies, c => c.Code);
         MapList(app, "portal/noname/settings/languages", Store.Languages, l => l.Code);
-        // GetPartyTypeAsync and GetServicesAsync both call this route.
         MapList(app, "portal/settings/party-types", PartyTypes, p => p.Code);
+        MapList(app, "portal/settings/services", UserRoutes.Services.Select(s => new SimpleServiceDto { Id = s.Id, Code = s.Code, Name = s.Name }).ToList(), s => s.Code);
         app.MapGet("portal/settings/config", () => Config);
         app.MapGet("portal/noname/settings/cpv-category-groups", () => CpvGroups);
         app.MapGet("portal/noname/settings/cpv-categories-tree", () => CpvTree);

@@ -8,9 +8,9 @@ public static class UserRoutes
 {
     public static readonly List<ServiceDto> Services =
     [
-        new() { Id = 1, Name = "Messages", Roles = [new() { Id = 1, Name = "Message reader" }, new() { Id = 2, Name = "Message sender" }] },
-        new() { Id = 2, Name = "Attachments", Roles = [new() { Id = 3, Name = "File uploader" }] },
-        new() { Id = 3, Name = "Tenders", Roles = [new() { Id = 4, Name = "Tender manager" }] },
+        new() { Id = 1, Code = "MESSAGES", Name = "Messages", Roles = [new() { Id = 1, Name = "Message reader" }, new() { Id = 2, Name = "Message sender" }] },
+        new() { Id = 2, Code = "ATTACHMENTS", Name = "Attachments", Roles = [new() { Id = 3, Name = "File uploader" }] },
+        new() { Id = 3, Code = "TENDERS", Name = "Tenders", Roles = [new() { Id = 4, Name = "Tender manager" }] },
     ];
 
     // A customer's groups serve that customer's organization; groups without a customer serve suppliers.

@@ -36,7 +36,7 @@ public class SettingsTests(StandInFixture standIn)
         Assert.Equal("Europe/Athens", Assert.Single(await settings.GetTimezoneAsync(new() { Code = "Europe/Athens" }, default)).Code);
         Assert.Equal(2, (await settings.GetCurrencyAsync(null, default)).Count);
         Assert.Equal("Supplier", Assert.Single(await settings.GetPartyTypeAsync(new() { Code = "SUPPLIER" }, default)).Name);
-        Assert.Equal("Supplier", Assert.Single(await settings.GetServicesAsync(new() { Code = "SUPPLIER" }, default)).Name);
+        Assert.Equal("Attachments", Assert.Single(await settings.GetServicesAsync(new() { Code = "ATTACHMENTS" }, default)).Name);
         Assert.NotNull((await settings.GetConfigurationsAsync(default)).Name);
         Assert.Contains(await settings.GetAllCpvGategoriesGroupsAsync(default), g => g.Code == "MED");
         Assert.Contains(await settings.GetAllCpvCategoriesTreeAsync(default), c => c.Code == "33000000-0");

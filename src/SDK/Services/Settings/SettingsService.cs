@@ -241,7 +241,7 @@ public class SettingsService : CommonServiceBase, ISettingsService
             {
                 query = ToQueryString(criteria);
             }
-            HttpResponseMessage response = await client.GetAsync("portal/settings/party-types?"+query, cancellationToken);
+            HttpResponseMessage response = await client.GetAsync("portal/settings/services?"+query, cancellationToken);
             response.EnsureSuccessStatusCode();
             string responseBody = await response.Content.ReadAsStringAsync();
             return !string.IsNullOrEmpty(responseBody) ? DeserializeJson<List<SimpleServiceDto>?>(responseBody) : new();
