@@ -17,8 +17,7 @@ public static class MessageRoutes
 
         app.MapGet("portal/messages/unreadMessagesCount", () => Messages.Count(m => !m.IsRead && !Deleted.Contains((m.Code, true))));
 
-        app.MapGet("portal/customers", (string code, string name) =>
-            Store.Customers.Where(c => (code == null || c.Code == code) && (name == null || c.Name == name)).ToList());
+        app.MapGet("portal/customers", CustomerRoutes.Find);
 
         app.MapGet("portal/organizations/get-organization-of-user", (int partyID) =>
             Store.Organizations.FirstOrDefault(o => o.Id == partyID) is { } organization ? Results.Ok(OrganizationRoutes.View(organization)) : Results.NotFound());
