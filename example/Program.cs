@@ -29,6 +29,9 @@ foreach (var organization in organizations)
 var user = await provider.GetRequiredService<IUserService>().GetUserDtoByGuid("33333333-3333-3333-3333-333333333333", CancellationToken.None);
 Console.WriteLine(user.HasError ? $"User: error {user.ErrorMessage}" : $"User: {user.UserDto.Name} <{user.UserDto.Email}>");
 
-var record = (await provider.GetRequiredService<IAadeService>().GetAadeInfo(organizations[0].Vat, CancellationToken.None))
-    .info.body.rgwspublic2afmmethodresponse.result.rg_ws_public2_result_rttype;
-Console.WriteLine($"AADE record of {organizations[0].Vat}: {record.basic_rec?.onomasia ?? record.error_rec?.error_descr}");
+if (organizations.Count > 0)
+{
+    var record = (await provider.GetRequiredService<IAadeService>().GetAadeInfo(organizations[0].Vat, CancellationToken.None))
+        .info.body.rgwspublic2afmmethodresponse.result.rg_ws_public2_result_rttype;
+    Console.WriteLine($"AADE record of {organizations[0].Vat}: {record.basic_rec?.onomasia ?? record.error_rec?.error_descr}");
+}
