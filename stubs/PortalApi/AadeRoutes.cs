@@ -2,7 +2,7 @@ using SDK.Dtos;
 
 namespace PortalApi;
 
-// AADE tax registry stand-in, served at the root of AADE_BASE_ADDRESS: basic_rec from the organization with that VAT, else error_rec.
+// AADE tax registry stand-in, served at the root of AADE_BASE_ADDRESS: basic_rec from the organization with that VAT, else error_rec, both in a 200 answer.
 public static class AadeRoutes
 {
     public static void Map(WebApplication app)
@@ -14,7 +14,7 @@ public static class AadeRoutes
                 ? new Rg_Ws_Public2_Result_Rttype { error_rec = new Error_Rec { error_code = "RG_WS_PUBLIC_TAXPAYER_NF", error_descr = $"No taxpayer with AFM {taxId}" } }
                 : new Rg_Ws_Public2_Result_Rttype { basic_rec = new Basic_Rec { afm = organization.Vat, onomasia = organization.Name, postal_address = organization.Address } };
             var response = new AadeResponseDto { info = new Info { body = new Body { rgwspublic2afmmethodresponse = new Rgwspublic2afmmethodresponse { result = new Result { rg_ws_public2_result_rttype = record } } } } };
-            return organization == null ? Results.NotFound(response) : Results.Ok(response);
+            return Results.Ok(response);
         });
     }
 }

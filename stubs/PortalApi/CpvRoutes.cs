@@ -32,6 +32,9 @@ public static class CpvRoutes
                 new() { CategoryCPVCode = code, CpvCode = cpvCode, ParentCpvCode = parent, LanguageCode = "en", Name = en }];
     }
 
+    // The codes from a row up to its master category; their count is the row's level (a master category is level 1).
+    static List<string> Path(CustomerCPVCategoryDto row) => row.ParentCpvCode == null ? [row.CpvCode] : [row.CpvCode, .. Path(Cpv.First(c => c.CpvCode == row.ParentCpvCode))];
+
     static IEnumerable<CustomerCPVCategoryDto> InLanguage(IEnumerable<CustomerCPVCategoryDto> rows, string languageCode) =>
         rows.Where(c => c.LanguageCode == (string.IsNullOrEmpty(languageCode) ? Store.Languages[0].Code : languageCode));
 
@@ -58,8 +61,9 @@ public static class CpvRoutes
         app.MapGet("portal/CPVCategories/customer", (string languageCode) => InLanguage(Cpv, languageCode).ToList());
         app.MapGet("portal/noname/CPVCategories/customer", (string languageCode) => InLanguage(Cpv, languageCode).Where(c => c.ParentCpvCode == null).ToList());
 
-        app.MapGet("portal/noname/CPVCategories/customer/categories", (string cpvCode, string languageCode) => Cpv.Any(c => c.CpvCode == cpvCode)
-            ? Results.Ok(InLanguage(Cpv, languageCode).Where(c => c.ParentCpvCode == cpvCode).ToList())
+        // The code's child categories, or with a row level its categories at that level (the SDK sends no level as rowLevel=, so it is taken as text).
+        app.MapGet("portal/noname/CPVCategories/customer/categories", (string cpvCode, string languageCode, string rowLevel) => Cpv.Any(c => c.CpvCode == cpvCode)
+            ? Results.Ok(InLanguage(Cpv, languageCode).Where(c => string.IsNullOrEmpty(rowLevel) ? c.ParentCpvCode == cpvCode : Path(c).Count.ToString() == rowLevel && Path(c).Contains(cpvCode)).ToList())
             : Results.NotFound());
 
         app.MapGet("portal/noname/CPVCategories/get-master-categories-search", (string searchString, string languageCode) =>

@@ -48,9 +48,9 @@ public static class QuestionnaireRoutes
             return Results.Ok(questionnaire);
         });
 
-        // The reply to a questionnaire: the one stored, or a new draft (stored once the reply is updated).
-        app.MapGet("portal/questionnaires/reply", (Guid questionnaireCode) => !Questionnaires.Any(q => q.Code == questionnaireCode) ? Results.NotFound()
-            : Results.Ok(Replies.FirstOrDefault(r => r.QuestionnaireCode == questionnaireCode) ?? new() { Code = Guid.NewGuid(), QuestionnaireCode = questionnaireCode, Status = "Draft" }));
+        // The reply to a questionnaire (the one with the reply code, where one is given): the one stored, or a new draft (stored once the reply is updated).
+        app.MapGet("portal/questionnaires/reply", (Guid questionnaireCode, string replyCode) => !Questionnaires.Any(q => q.Code == questionnaireCode) ? Results.NotFound()
+            : Results.Ok(Replies.FirstOrDefault(r => r.QuestionnaireCode == questionnaireCode && (string.IsNullOrEmpty(replyCode) || r.Code.ToString() == replyCode)) ?? new() { Code = Guid.NewGuid(), QuestionnaireCode = questionnaireCode, Status = "Draft" }));
         app.MapGet("portal/questionnaires/organization/reply", (Guid replyCode) =>
             Replies.FirstOrDefault(r => r.Code == replyCode) is { } reply ? Results.Ok(reply) : Results.NotFound());
         app.MapGet("portal/questionnaires/organization/replies", (int organizationPartyId) =>

@@ -20,5 +20,6 @@ public class AadeTests(StandInFixture standIn)
         Assert.Null(known.error_rec);
         Assert.Null(unknown.basic_rec);
         Assert.False(string.IsNullOrEmpty(unknown.error_rec.error_code));
+        await Assert.ThrowsAsync<Exception>(() => aade.GetAadeInfo("", default));
     }
 }

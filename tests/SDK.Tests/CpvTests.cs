@@ -13,6 +13,7 @@ public class CpvTests(StandInFixture standIn)
         Assert.Equal(["Medical equipment"], await service.GetMasterCateroriesBySearch("EQUIP", "en", default));
         var child = Assert.Single(await service.GetCPVCategories(master.CpvCode, "el", null, default));
         Assert.Equal("Ιατρικές συσκευές", child.Name);
+        Assert.Equal("Medical consumables", Assert.Single(await service.GetCPVCategories(master.CpvCode, "en", 3, default)).Name);
         Assert.Contains(await service.GetCustomerCPVCategories("en", default), c => c.CategoryCPVCode == child.CategoryCPVCode && c.Name == "Medical devices");
         int Count(List<VeldaBex.PortalService.Dtos.MasterCPVCategoryRegistrationCountDto> counts) => counts.Single(c => c.CpvCode == master.CpvCode).Count;
         var before = Count(await service.GetMasterCategoryRegistrationCounts(3, default));
@@ -36,7 +37,7 @@ public class CpvTests(StandInFixture standIn)
         Assert.DoesNotContain(await service.GetSelectedCpvCategoriesByPartyId(3, "en", default), c => c.CategoryCPVCode == old.CategoryCPVCode);
 
         var master = (await service.GetMasterCPVCategories(null, default))[0];
-        Assert.Empty(await service.CreateSupplierCPVCategoryRegistration(new() { OrganizationId = 999, CategoryCPVCodes = [master.CategoryCPVCode] }, default));
+        await Assert.ThrowsAsync<Exception>(() => service.CreateSupplierCPVCategoryRegistration(new() { OrganizationId = 999, CategoryCPVCodes = [master.CategoryCPVCode] }, default));
         var error = await Assert.ThrowsAsync<Exception>(() => service.GetSelectedCpvCategoriesByPartyId(999, "en", default));
         Assert.Equal("An error occurred while fetching data.", error.Message);
     }

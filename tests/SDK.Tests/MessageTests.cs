@@ -19,6 +19,7 @@ public class MessageTests(StandInFixture standIn)
         var sender = await messages.GetReplyOrganization(3, default);
         var sent = await messages.CreateNewMessage(new MessageHeaderDto { SenderPartyId = sender.Id, RecipientPartyId = admin.Id, Subject = subject }, default);
         Assert.Equal("North General Hospital", admin.Name);
+        Assert.Null((await messages.GetAdminByCustomerCodeAsync(new CustomerDtoCriteria { Code = "unknown" }, default)).Name);
         Assert.Equal("Medisupply SA", sender.Name);
         Assert.Single(await messages.GetOrganizationsAsync(new OrganizationDtoCriteria { Vat = "800100200" }, default));
 

@@ -26,6 +26,9 @@ public class QuestionnaireTests(StandInFixture standIn)
         Assert.True(await questionnaires.UpdateQuestionnaireReply(reply));
         Assert.Equal(reply.Description, (await questionnaires.GetQuestionnaireReplyByReplyCode(reply.Code)).Description);
         Assert.Contains(await questionnaires.GetOrganizationRepliesByOrganizationId(3), r => r.Code == reply.Code && r.Status == "Submitted");
+        var other = new QuestionnaireReplyDto { Code = Guid.NewGuid(), QuestionnaireCode = saved.Code, OrganizationPartyId = 2, Description = "Other reply" };
+        Assert.True(await questionnaires.UpdateQuestionnaireReply(other));
+        Assert.Equal(other.Description, (await questionnaires.GetQuestionnaireReply(saved.Code, other.Code)).Description);
 
         Assert.True(await questionnaires.ApproveReply(new() { ReplyCode = reply.Code, IsApproved = true }));
         Assert.Equal("Approved", await questionnaires.GetReplyStatus(reply.Code));

@@ -28,11 +28,11 @@ public class ScoringTests(StandInFixture standIn)
     }
 
     [Fact]
-    public async Task RefusedWritesAnswerFalseOrEmptyAndAFailedReadThrows()
+    public async Task RefusedWritesAnswerFalseOrNullAndAFailedReadThrows()
     {
         var service = standIn.Get<IScoringCategoryService>();
 
-        Assert.Equal(Guid.Empty, (await service.CreateNewCategoryScoring(new() { CustomerCode = Guid.NewGuid() }, default)).Code);
+        Assert.Null(await service.CreateNewCategoryScoring(new() { CustomerCode = Guid.NewGuid() }, default));
         Assert.False(await service.UpdateLocalizations(new() { Code = Guid.NewGuid(), Name = "Nobody" }, default));
         Assert.False(await service.UpdateScoringEntries([new() { PartyId = 3, ScoringCategoryCode = Guid.NewGuid(), Score = 1 }], default));
         var error = await Assert.ThrowsAsync<Exception>(() => service.GetScoringEntries(999, default));

@@ -62,7 +62,7 @@ namespace SDK.Services
 
         public async Task<string> GetAccessToken(string clientid, string clientsecret, string tokenEndPoint)
         {
-            HttpClient client = new HttpClient();
+            using HttpClient client = new HttpClient();
             var accessToken = string.Empty;
 
             var url = tokenEndPoint + "/protocol/openid-connect/token";

@@ -18,6 +18,7 @@ namespace SDK.Services.Aade
             try
             {
                 HttpResponseMessage searchResponse = await httpClient.GetAsync("tax/" + taxId, cancellationToken);
+                searchResponse.EnsureSuccessStatusCode();
 
                 string responseBody = await searchResponse.Content.ReadAsStringAsync();
 

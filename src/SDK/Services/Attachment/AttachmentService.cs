@@ -142,7 +142,7 @@ namespace SDK.Services.Attachment
             try
             {
                 using var client = _clientFactory.CreateClient("GatewayClient");
-                var response = await client.PostAsJsonAsync("portal/attachments", attachmentCategoryDTO);
+                var response = await client.PostAsJsonAsync("portal/attachments", attachmentCategoryDTO, cancellationToken);
                 if (response.IsSuccessStatusCode)
                 {
                     var json = await response.Content.ReadAsStringAsync();
@@ -171,7 +171,7 @@ namespace SDK.Services.Attachment
             try
             {
                 using var client = _clientFactory.CreateClient("GatewayClient");
-                var response = await client.PostAsJsonAsync("portal/attachments/customersattachments", attachmentCategoryDTOList);
+                var response = await client.PostAsJsonAsync("portal/attachments/customersattachments", attachmentCategoryDTOList, cancellationToken);
                 if (response.IsSuccessStatusCode)
                 {
                     var json = await response.Content.ReadAsStringAsync();
@@ -245,7 +245,7 @@ namespace SDK.Services.Attachment
             try
             {
                 using var client = _clientFactory.CreateClient("GatewayClient");
-                var serachResponse = await client.DeleteAsync("portal/attachments?attachmentCategoryCode=" + attachmentCategoryCode);
+                var serachResponse = await client.DeleteAsync("portal/attachments?attachmentCategoryCode=" + attachmentCategoryCode, cancellationToken);
                 if (serachResponse.IsSuccessStatusCode)
                 {
                     return true;
@@ -266,7 +266,7 @@ namespace SDK.Services.Attachment
             try
             {
                 using var client = _clientFactory.CreateClient("GatewayClient");
-                var deleteResponse = await client.DeleteAsync($"portal/attachments/attachement?attachementId={attachementId}");
+                var deleteResponse = await client.DeleteAsync($"portal/attachments/attachement?attachementId={attachementId}", cancellationToken);
                 if (deleteResponse.IsSuccessStatusCode)
                 {
                     return true;

@@ -123,7 +123,7 @@ namespace SDK.Services.Cpv
             try
             {
                 using var client = _clientFactory.CreateClient("public");
-                var response = await client.GetAsync($"portal/noname/CPVCategories/get-master-categories-search?searchString={searchString}&languageCode={languageCode}", cancellationToken);
+                var response = await client.GetAsync($"portal/noname/CPVCategories/get-master-categories-search?searchString={Uri.EscapeDataString(searchString ?? "")}&languageCode={languageCode}", cancellationToken);
                 response.EnsureSuccessStatusCode();
 
                 var json = await response.Content.ReadAsStringAsync();
@@ -150,7 +150,7 @@ namespace SDK.Services.Cpv
             try
             {
                 using var client = _clientFactory.CreateClient("public");
-                var response = await client.GetAsync($"portal/noname/CPVCategories/customer/categories?CpvCode={CpvCode}&languageCode={language}", cancellationToken);
+                var response = await client.GetAsync($"portal/noname/CPVCategories/customer/categories?CpvCode={CpvCode}&languageCode={language}&rowLevel={rowLevel}", cancellationToken);
                 response.EnsureSuccessStatusCode();
 
                 var json = await response.Content.ReadAsStringAsync();
@@ -204,7 +204,8 @@ namespace SDK.Services.Cpv
             try
             {
                 using var client = _clientFactory.CreateClient("public");
-                var response = await client.PostAsJsonAsync($"portal/noname/CPVCategories", updateCustomerCPVCategoryDto);
+                var response = await client.PostAsJsonAsync($"portal/noname/CPVCategories", updateCustomerCPVCategoryDto, cancellationToken);
+                response.EnsureSuccessStatusCode();
 
                 if (response.IsSuccessStatusCode)
                 {
@@ -235,7 +236,7 @@ namespace SDK.Services.Cpv
             try
             {
                 using var client = _clientFactory.CreateClient("GatewayClient");
-                var response = await client.DeleteAsync($"portal/CPVCategories?CategoryCPVCode={CategoryCPVCode}&organizationId={organizationId}");
+                var response = await client.DeleteAsync($"portal/CPVCategories?CategoryCPVCode={CategoryCPVCode}&organizationId={organizationId}", cancellationToken);
 
                 if (response.IsSuccessStatusCode)
                 {

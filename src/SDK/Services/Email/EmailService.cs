@@ -63,7 +63,7 @@ namespace SDK.Services.Email
             try
             {
                 using var client = _clientFactory.CreateClient("GatewayClient");
-                var response = await client.GetAsync($"portal/noname/customers/customerslanguages?customerCode={customerCode}");
+                var response = await client.GetAsync($"portal/noname/customers/customerslanguages?customerCode={customerCode}", cancellationToken);
 
                 response.EnsureSuccessStatusCode();
 
@@ -117,7 +117,8 @@ namespace SDK.Services.Email
         public async Task<List<EmailKeyWordDto>> GetKeywords(int templateTypeId, CancellationToken cancellationToken)
         {
             using var client = _clientFactory.CreateClient("GatewayClient");
-            var response = await client.GetAsync($"portal/email/keywords?templateTypeId={templateTypeId}");
+            var response = await client.GetAsync($"portal/email/keywords?templateTypeId={templateTypeId}", cancellationToken);
+            response.EnsureSuccessStatusCode();
             var json = await response.Content.ReadAsStringAsync();
 
             return !string.IsNullOrEmpty(json) ? DeserializeJson<List<EmailKeyWordDto>>(json) : new List<EmailKeyWordDto>();

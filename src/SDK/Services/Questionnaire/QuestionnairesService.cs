@@ -106,7 +106,7 @@ namespace SDK.Services.Questionnaire
             try
             {
                 using var client = _clientFactory.CreateClient("GatewayClient");
-                var response = await client.GetAsync($"portal/questionnaires/reply?questionnaireCode={questionnaireCode}");
+                var response = await client.GetAsync($"portal/questionnaires/reply?questionnaireCode={questionnaireCode}&replyCode={guestionnaireReplyCode}");
                 response.EnsureSuccessStatusCode();
                 var json = await response.Content.ReadAsStringAsync();
                 if (!string.IsNullOrEmpty(json))
@@ -221,6 +221,7 @@ namespace SDK.Services.Questionnaire
                 var uri = $"portal/questionnaires/template";                
 
                 var response = await client.GetAsync(uri);
+                response.EnsureSuccessStatusCode();
 
                 return await response.Content.ReadAsStreamAsync();
             }

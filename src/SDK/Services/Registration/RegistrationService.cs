@@ -25,7 +25,7 @@ namespace SDK.Services.Registration
 
                 using var client = _clientFactory.CreateClient("public");
 
-                var response = await client.PostAsJsonAsync("portal/noname/registration/organizations", createorganization);
+                var response = await client.PostAsJsonAsync("portal/noname/registration/organizations", createorganization, cancellationToken);
 
                 if (response.IsSuccessStatusCode)
                 {                    
@@ -148,7 +148,7 @@ namespace SDK.Services.Registration
         {
             using var client = _clientFactory.CreateClient("public");
 
-            var response = await client.GetAsync($"portal/noname/registration/registered-user/{userPartyId}");
+            var response = await client.GetAsync($"portal/noname/registration/registered-user/{userPartyId}", cancellationToken);
 
             response.EnsureSuccessStatusCode();
 
@@ -165,7 +165,7 @@ namespace SDK.Services.Registration
         {
             using var client = _clientFactory.CreateClient("public");
 
-            var response = await client.GetAsync($"portal/noname/registration/registrationnumbertypes");
+            var response = await client.GetAsync($"portal/noname/registration/registrationnumbertypes", cancellationToken);
 
             response.EnsureSuccessStatusCode();
 

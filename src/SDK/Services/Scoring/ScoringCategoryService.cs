@@ -83,7 +83,7 @@ public class ScoringCategoryService : CommonServiceBase, IScoringCategoryService
         {
             using var client = _clientFactory.CreateClient("GatewayClient");
             HttpResponseMessage response =
-                await client.GetAsync($"portal/noname/customers/customerslanguages?customerCode={customerCode}");
+                await client.GetAsync($"portal/noname/customers/customerslanguages?customerCode={customerCode}", cancellationToken);
             response.EnsureSuccessStatusCode();
             string responseBody = await response.Content.ReadAsStringAsync();
 
@@ -168,7 +168,7 @@ public class ScoringCategoryService : CommonServiceBase, IScoringCategoryService
         try
         {
             using var client = _clientFactory.CreateClient("GatewayClient");
-            var response = await client.PostAsJsonAsync("portal/ScoringCategory", scoringCategoryDTO);
+            var response = await client.PostAsJsonAsync("portal/ScoringCategory", scoringCategoryDTO, cancellationToken);
 
             if (response.IsSuccessStatusCode)
             {
@@ -179,7 +179,7 @@ public class ScoringCategoryService : CommonServiceBase, IScoringCategoryService
                     : new();
             }
 
-            return new();
+            return null;
         }
         catch (Exception ex)
         {
@@ -194,7 +194,7 @@ public class ScoringCategoryService : CommonServiceBase, IScoringCategoryService
         try
         {
             using var client = _clientFactory.CreateClient("GatewayClient");
-            var response = await client.DeleteAsync($"portal/scoringCategory?scoringCategoryCode={scoringCategoryCode}");
+            var response = await client.DeleteAsync($"portal/scoringCategory?scoringCategoryCode={scoringCategoryCode}", cancellationToken);
             if (response.IsSuccessStatusCode)
             {
                 return true;

@@ -373,7 +373,7 @@ public class SettingsService : CommonServiceBase, ISettingsService
             using var client = _clientFactory.CreateClient("GatewayClient");
           
             var content = SerializeBody(infoNew);
-            HttpResponseMessage response = await client.PutAsync("portal/noname/infonews", content);
+            HttpResponseMessage response = await client.PutAsync("portal/noname/infonews", content, cancellationToken);
             response.EnsureSuccessStatusCode();
             string responseBody =  await response.Content.ReadAsStringAsync();
             return !string.IsNullOrEmpty(responseBody) ? DeserializeJson<bool>(responseBody) : false;

@@ -24,7 +24,7 @@ namespace SDK.Services.SupportTicket
                     {
                         queryVariables = ToQueryString(criteria);
                     }
-                    HttpResponseMessage response = await client.GetAsync($"portal/supporttickets?{queryVariables}", default(CancellationToken));
+                    HttpResponseMessage response = await client.GetAsync($"portal/supporttickets?{queryVariables}", cancellationToken);
                     response.EnsureSuccessStatusCode();
                     var json = await response.Content.ReadAsStringAsync();
                     return !string.IsNullOrEmpty(json) ? DeserializeJson<List<SupportTicketDto>>(json) : new List<SupportTicketDto>();

@@ -180,7 +180,7 @@ namespace SDK.Services.User
             {
                 using (var client = _clientFactory.CreateClient("GatewayClient"))
                 {
-                    HttpResponseMessage response = await client.PatchAsJsonAsync($"portal/users/{userId}", updateUser, default(CancellationToken));
+                    HttpResponseMessage response = await client.PatchAsJsonAsync($"portal/users/{userId}", updateUser, cancellationToken);
                     if (response.IsSuccessStatusCode)
                     {
                         return true;
@@ -201,7 +201,7 @@ namespace SDK.Services.User
             {
                 using (var client = _clientFactory.CreateClient("GatewayClient"))
                 {
-                    HttpResponseMessage response = await client.PatchAsJsonAsync($"portal/users/update-user-new/{userId}/{selectedGroup}", updateUser, default(CancellationToken));
+                    HttpResponseMessage response = await client.PatchAsJsonAsync($"portal/users/update-user-new/{userId}/{selectedGroup}", updateUser, cancellationToken);
                     if (response.IsSuccessStatusCode)
                     {
                         return true;
@@ -221,7 +221,7 @@ namespace SDK.Services.User
             {
                 using (var client = _clientFactory.CreateClient("GatewayClient"))
                 {
-                    HttpResponseMessage response = await client.PatchAsJsonAsync($"portal/users/status/set", usersforchangestatus, default(CancellationToken));
+                    HttpResponseMessage response = await client.PatchAsJsonAsync($"portal/users/status/set", usersforchangestatus, cancellationToken);
                     if (response.IsSuccessStatusCode)
                     {
                         return true;
@@ -242,7 +242,7 @@ namespace SDK.Services.User
             {
                 using (var client = _clientFactory.CreateClient("GatewayClient"))
                 {
-                    HttpResponseMessage response = await client.DeleteAsync($"portal/users/{userId}");
+                    HttpResponseMessage response = await client.DeleteAsync($"portal/users/{userId}", cancellationToken);
                     if (response.IsSuccessStatusCode)
                     {
                         return true;

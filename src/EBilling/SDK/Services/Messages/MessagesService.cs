@@ -63,6 +63,8 @@ namespace SDK.Services.Messages
                     var customers = new List<CustomerDto>();
                     customers = DeserializeJson<List<CustomerDto>>(result);
                     var firstCustomer = customers.FirstOrDefault();
+                    if (firstCustomer == null)
+                        return new ViewOrganizationDto();
                     var partyId = firstCustomer.PartyId;
 
                     var adminResponse = await client.GetAsync($"portal/organizations/ViewOrganization/{partyId}", cancellationToken);
@@ -234,7 +236,7 @@ namespace SDK.Services.Messages
             try
             {
                 using var client = _clientFactory.CreateClient("GatewayClient");
-                var response = await client.PostAsJsonAsync("portal/messages", messageHeaderDto);
+                var response = await client.PostAsJsonAsync("portal/messages", messageHeaderDto, cancellationToken);
 
                 if (response.IsSuccessStatusCode)
                 {
@@ -261,7 +263,7 @@ namespace SDK.Services.Messages
             try
             {
                 using var client = _clientFactory.CreateClient("GatewayClient");
-                var response = await client.PostAsJsonAsync($"portal/messages/messagesattachments", attachmentCategoryDTOList);
+                var response = await client.PostAsJsonAsync($"portal/messages/messagesattachments", attachmentCategoryDTOList, cancellationToken);
 
                 if (response.IsSuccessStatusCode)
                 {
@@ -288,7 +290,7 @@ namespace SDK.Services.Messages
             try
             {
                 using var client = _clientFactory.CreateClient("GatewayClient");
-                var response = await client.DeleteAsync($"portal/messages?messageCode={messageCode}&isIncoming={isIncoming}");
+                var response = await client.DeleteAsync($"portal/messages?messageCode={messageCode}&isIncoming={isIncoming}", cancellationToken);
 
                 if (response.IsSuccessStatusCode)
                     return true;

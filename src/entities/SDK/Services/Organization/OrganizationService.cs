@@ -310,7 +310,7 @@ namespace SDK.Services.Organization
             try
             {
                 using var client = _clientFactory.CreateClient("GatewayClient");
-                var response = await client.PatchAsJsonAsync($"portal/organizations/{orgId}", updateOrganization);
+                var response = await client.PatchAsJsonAsync($"portal/organizations/{orgId}", updateOrganization, cancellationToken);
 
                 if (response.IsSuccessStatusCode)
                     return true;
@@ -329,7 +329,7 @@ namespace SDK.Services.Organization
             try
             {
                 using var client = _clientFactory.CreateClient("GatewayClient");
-                var response = await client.PatchAsJsonAsync($"portal/organizations/status/set", updateActiveDto);
+                var response = await client.PatchAsJsonAsync($"portal/organizations/status/set", updateActiveDto, cancellationToken);
 
                 if (response.IsSuccessStatusCode)
                     return true;
@@ -349,7 +349,7 @@ namespace SDK.Services.Organization
             try
             {
                 using var client = _clientFactory.CreateClient("GatewayClient");
-                var response = await client.DeleteAsync($"portal/organizations/{orgId}");
+                var response = await client.DeleteAsync($"portal/organizations/{orgId}", cancellationToken);
 
                 if (response.IsSuccessStatusCode)
                     return true;
@@ -368,7 +368,7 @@ namespace SDK.Services.Organization
             {
                 using var client = _clientFactory.CreateClient("GatewayClient");
                 var data = SerializeBody(inviteDto);
-                var response = await client.PostAsync("portal/organizations/invite-supplier", data);
+                var response = await client.PostAsync("portal/organizations/invite-supplier", data, cancellationToken);
 
                 if (response.IsSuccessStatusCode)
                     return true;
@@ -387,7 +387,7 @@ namespace SDK.Services.Organization
             {
                 using var client = _clientFactory.CreateClient("public");
 
-                var response = await client.PostAsJsonAsync("portal/noname/organizations/excel/organizations", organizationsDto);
+                var response = await client.PostAsJsonAsync("portal/noname/organizations/excel/organizations", organizationsDto, cancellationToken);
                 response.EnsureSuccessStatusCode();
 
                 return await response.Content.ReadAsStreamAsync();

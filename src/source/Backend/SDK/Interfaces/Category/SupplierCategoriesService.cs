@@ -106,7 +106,7 @@ public class SupplierCategoriesService : Services.Common.CommonServiceBase, ISup
         {
             using (HttpClient client = _clientFactory.CreateClient("GatewayClient"))
             {
-                HttpResponseMessage responseMsg = await client.GetAsync("portal/noname/customers/customerslanguages?customerCode=" + customerCode);
+                HttpResponseMessage responseMsg = await client.GetAsync("portal/noname/customers/customerslanguages?customerCode=" + customerCode, cancellationToken);
 
                 responseMsg.EnsureSuccessStatusCode();
 
@@ -230,7 +230,7 @@ public class SupplierCategoriesService : Services.Common.CommonServiceBase, ISup
         {
             using (HttpClient client = _clientFactory.CreateClient("GatewayClient"))
             {
-                HttpResponseMessage responseMsg = await client.DeleteAsync($"portal/category?deleteCategoryCode=" + deleteCategoryCode);
+                HttpResponseMessage responseMsg = await client.DeleteAsync($"portal/category?deleteCategoryCode=" + deleteCategoryCode, cancellationToken);
                 if (responseMsg.IsSuccessStatusCode)
                 {
                     return true;
