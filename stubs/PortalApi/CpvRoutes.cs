@@ -43,16 +43,7 @@ public static class CpvRoutes
             ? Results.Ok(InLanguage(rows, languageCode).Where(c => Registrations.Any(r => r.OrganizationId == organizationId && r.CategoryCPVCode == c.CategoryCPVCode)).ToList())
             : Results.NotFound();
 
-    static string Master(Guid code)
-    {
-        var all = Cpv.Concat(Retired).ToList();
-        var row = all.First(c => c.CategoryCPVCode == code);
-        while (row.ParentCpvCode != null)
-        {
-            row = all.First(c => c.CpvCode == row.ParentCpvCode);
-        }
-        return row.CpvCode;
-    }
+    static string Master(Guid code) => Path(Cpv.Concat(Retired).First(c => c.CategoryCPVCode == code)).Last();
 
     public static void Map(WebApplication app)
     {
