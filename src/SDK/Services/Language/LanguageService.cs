@@ -23,8 +23,6 @@ namespace SDK.Services.Language
 
         public async Task LoadTranslationsAsync(string languageCode, string application, string module)
         {
-            var languageCacheKey = $"{languageCode}_{application}_{module}";
-
             if (!_translations.ContainsKey(languageCode))
             {
                 var client = _clientFactory.CreateClient("GatewayClient");

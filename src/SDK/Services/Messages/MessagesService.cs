@@ -60,8 +60,7 @@ namespace SDK.Services.Messages
 
                 if (!string.IsNullOrEmpty(result))
                 {
-                    var customers = new List<CustomerDto>();
-                    customers = DeserializeJson<List<CustomerDto>>(result);
+                    var customers = DeserializeJson<List<CustomerDto>>(result);
                     var firstCustomer = customers.FirstOrDefault();
                     if (firstCustomer == null)
                         return new ViewOrganizationDto();

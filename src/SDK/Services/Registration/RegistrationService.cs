@@ -21,8 +21,6 @@ namespace SDK.Services.Registration
         {
             try
             {
-                var xa = System.Text.Json.JsonSerializer.Serialize(createorganization);
-
                 using var client = _clientFactory.CreateClient("public");
 
                 var response = await client.PostAsJsonAsync("portal/noname/registration/organizations", createorganization, cancellationToken);
@@ -30,12 +28,12 @@ namespace SDK.Services.Registration
                 if (response.IsSuccessStatusCode)
                 {                    
                     var json = await response.Content.ReadAsStringAsync();
-                    var jsonDeserealized = DeserializeJson<OrganizationCreationResponseDto>(json);
+                    var createdOrganization = DeserializeJson<OrganizationCreationResponseDto>(json);
 
                     return new OrganizationCreationResponseDto {
-                        id = jsonDeserealized.id,
-                        success = jsonDeserealized.success,
-                        adminpartyid = jsonDeserealized.adminpartyid
+                        id = createdOrganization.id,
+                        success = createdOrganization.success,
+                        adminpartyid = createdOrganization.adminpartyid
                     };
                         
                 }
@@ -73,11 +71,9 @@ namespace SDK.Services.Registration
                 }
                 else 
                 {      
-                    var deserializedErorrResponse = DeserializeJson<ApiResponseErrorDto>(json);
-                    var errorList = new List<OrganizationDto>();
-
-                    errorList = [new () {
-                        Description = deserializedErorrResponse.errors.registrationnumber.FirstOrDefault()
+                    var deserializedErrorResponse = DeserializeJson<ApiResponseErrorDto>(json);
+                    List<OrganizationDto> errorList = [new () {
+                        Description = deserializedErrorResponse.errors.registrationnumber.FirstOrDefault()
                     }];
 
                     return new ApiResponseDto<List<OrganizationDto>>() { Success = false, Data=errorList };
