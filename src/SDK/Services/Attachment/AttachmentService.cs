@@ -25,8 +25,8 @@ namespace SDK.Services.Attachment
 
                 if (!string.IsNullOrEmpty(content))
                 {
-                    var serializedCategories = DeserializeJson<List<AttachmentCategoryDTO>>(content);
-                    return serializedCategories;
+                    var categories = DeserializeJson<List<AttachmentCategoryDTO>>(content);
+                    return categories;
                 }
                 else
                 {
@@ -50,8 +50,8 @@ namespace SDK.Services.Attachment
 
                 if (!string.IsNullOrEmpty(content))
                 {
-                    var serializedCategories = DeserializeJson<int>(content);
-                    return serializedCategories;
+                    var supplierCount = DeserializeJson<int>(content);
+                    return supplierCount;
                 }
                 
                 return 0;
@@ -73,8 +73,8 @@ namespace SDK.Services.Attachment
 
                 if (!string.IsNullOrEmpty(content))
                 {
-                    var serializedOrgniazations = DeserializeJson<List<AttachmentOrganizationDto>>(content);
-                    return serializedOrgniazations;
+                    var organizations = DeserializeJson<List<AttachmentOrganizationDto>>(content);
+                    return organizations;
                 }
                 return new List<AttachmentOrganizationDto>();
             }
@@ -125,8 +125,8 @@ namespace SDK.Services.Attachment
 
                 if (!string.IsNullOrEmpty(content))
                 {
-                    var serializedOrgniazations = DeserializeJson<List<OrganizationsFileCountDto>>(content);
-                    return serializedOrgniazations;
+                    var fileCounts = DeserializeJson<List<OrganizationsFileCountDto>>(content);
+                    return fileCounts;
                 }
                 
                 return new List<OrganizationsFileCountDto>();
@@ -205,8 +205,8 @@ namespace SDK.Services.Attachment
 
                 if (!string.IsNullOrEmpty(content))
                 {
-                    var serializedCategories = DeserializeJson<AttachmentCategoryDTO>(content);
-                    return serializedCategories;
+                    var category = DeserializeJson<AttachmentCategoryDTO>(content);
+                    return category;
                 }
                 else
                 {
@@ -224,8 +224,8 @@ namespace SDK.Services.Attachment
             try
             {
                 using var client = _clientFactory.CreateClient("GatewayClient");
-                var serachResponse = await client.PutAsJsonAsync("portal/attachments", attachmentCategory, cancellationToken);
-                if (serachResponse.IsSuccessStatusCode)
+                var updateResponse = await client.PutAsJsonAsync("portal/attachments", attachmentCategory, cancellationToken);
+                if (updateResponse.IsSuccessStatusCode)
                 {
                     return true;
                 }
@@ -245,8 +245,8 @@ namespace SDK.Services.Attachment
             try
             {
                 using var client = _clientFactory.CreateClient("GatewayClient");
-                var serachResponse = await client.DeleteAsync("portal/attachments?attachmentCategoryCode=" + attachmentCategoryCode, cancellationToken);
-                if (serachResponse.IsSuccessStatusCode)
+                var deleteResponse = await client.DeleteAsync("portal/attachments?attachmentCategoryCode=" + attachmentCategoryCode, cancellationToken);
+                if (deleteResponse.IsSuccessStatusCode)
                 {
                     return true;
                 }
@@ -288,10 +288,10 @@ namespace SDK.Services.Attachment
             {
                 using var client = _clientFactory.CreateClient("GatewayClient");
 
-                var ffromDate = fromDate.HasValue ? fromDate.Value.ToString("yyyy-MM-dd") : string.Empty;
-                var ttoDate = toDate.HasValue ? toDate.Value.ToString("yyyy-MM-dd") : string.Empty;
+                var fromDateString = fromDate.HasValue ? fromDate.Value.ToString("yyyy-MM-dd") : string.Empty;
+                var toDateString = toDate.HasValue ? toDate.Value.ToString("yyyy-MM-dd") : string.Empty;
 
-                var response = await client.GetAsync($"portal/attachments/expiration?fromDate={ffromDate}&toDate={ttoDate}");
+                var response = await client.GetAsync($"portal/attachments/expiration?fromDate={fromDateString}&toDate={toDateString}");
                 response.EnsureSuccessStatusCode();
                 var content = await response.Content.ReadAsStringAsync();
 

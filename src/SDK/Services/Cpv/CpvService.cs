@@ -26,8 +26,8 @@ namespace SDK.Services.Cpv
 
                 if (!string.IsNullOrEmpty(json))
                 {
-                    var supplierCpvCategoriesRegistrationDto = DeserializeJson<List<CustomerCPVCategoryDto>>(json).ToList();
-                    return supplierCpvCategoriesRegistrationDto;
+                    var selectedCpvCategories = DeserializeJson<List<CustomerCPVCategoryDto>>(json).ToList();
+                    return selectedCpvCategories;
                 }
                 else
                 {
@@ -52,8 +52,8 @@ namespace SDK.Services.Cpv
 
                 if (!string.IsNullOrEmpty(json))
                 {
-                    var supplierCpvCategoriesRegistrationDto = DeserializeJson<List<CustomerCPVCategoryDto>>(json).ToList();
-                    return supplierCpvCategoriesRegistrationDto;
+                    var selectedCpvCategories = DeserializeJson<List<CustomerCPVCategoryDto>>(json).ToList();
+                    return selectedCpvCategories;
                 }
                 else
                 {
@@ -78,8 +78,8 @@ namespace SDK.Services.Cpv
 
                 if (!string.IsNullOrEmpty(json))
                 {
-                    var cpvCategoriesCustomerRegistrationDto = DeserializeJson<List<CustomerCPVCategoryDto>>(json).ToList();
-                    return cpvCategoriesCustomerRegistrationDto;
+                    var customerCpvCategories = DeserializeJson<List<CustomerCPVCategoryDto>>(json).ToList();
+                    return customerCpvCategories;
                 }
                 else
                 {

@@ -24,8 +24,8 @@ namespace SDK.Services.Email
 
                 if (languageId != null || templateType != null)
                 {
-                    var emailTemplatesCritera = new { LanguageId = languageId, TemplateType = templateType };
-                    queryString = ToQueryString(emailTemplatesCritera);
+                    var emailTemplatesCriteria = new { LanguageId = languageId, TemplateType = templateType };
+                    queryString = ToQueryString(emailTemplatesCriteria);
                 }
 
                 var response = await client.GetAsync($"portal/email/templates?{queryString}", cancellationToken);

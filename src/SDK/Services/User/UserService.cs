@@ -44,8 +44,8 @@ namespace SDK.Services.User
                 UserDtoResult userResponse = new UserDtoResult();
                 using (var client = _clientFactory.CreateClient("GatewayClient"))
                 {
-                    Guid _user = new Guid(userGuid);
-                    HttpResponseMessage response = await client.GetAsync($"portal/users/guid/{_user}", cancellationToken);
+                    Guid guid = new Guid(userGuid);
+                    HttpResponseMessage response = await client.GetAsync($"portal/users/guid/{guid}", cancellationToken);
                     if (response.StatusCode == HttpStatusCode.Forbidden)
                     {
                         userResponse.HasError = true;
@@ -77,12 +77,12 @@ namespace SDK.Services.User
             {
                 using (var client = _clientFactory.CreateClient("GatewayClient"))
                 {
-                    var queyVariables = string.Empty;
+                    var queryVariables = string.Empty;
                     if (criteria != null)
                     {
-                        queyVariables = ToQueryStringForUsers(criteria);
+                        queryVariables = ToQueryStringForUsers(criteria);
                     }
-                    HttpResponseMessage response = await client.GetAsync($"portal/users?{queyVariables}", cancellationToken);
+                    HttpResponseMessage response = await client.GetAsync($"portal/users?{queryVariables}", cancellationToken);
                     response.EnsureSuccessStatusCode();
                     var json = await response.Content.ReadAsStringAsync();
                     var responsemessage = DeserializeJson<PageResult<MiniViewUserDto>>(json);
@@ -102,16 +102,16 @@ namespace SDK.Services.User
             {
                 using (var client = _clientFactory.CreateClient("GatewayClient"))
                 {
-                    var queyVariables = string.Empty;
+                    var queryVariables = string.Empty;
                     if (serviceId.HasValue)
                     {
-                        var v = new
+                        var criteria = new
                         {
                             serviceId = serviceId
                         };
-                        queyVariables = ToQueryString(v);
+                        queryVariables = ToQueryString(criteria);
                     }
-                    HttpResponseMessage response = await client.GetAsync($"portal/users/{userId}/services?{queyVariables}", cancellationToken);
+                    HttpResponseMessage response = await client.GetAsync($"portal/users/{userId}/services?{queryVariables}", cancellationToken);
                     response.EnsureSuccessStatusCode();
                     var json = await response.Content.ReadAsStringAsync();
                     return !string.IsNullOrEmpty(json) ? DeserializeJson<List<ServiceDto>>(json) : new List<ServiceDto>();
@@ -130,12 +130,12 @@ namespace SDK.Services.User
             {
                 using (var client = _clientFactory.CreateClient("GatewayClient"))
                 {
-                    var queyVariables = string.Empty;
+                    var queryVariables = string.Empty;
                     if (criteria != null)
                     {
-                        queyVariables = ToQueryString(criteria);
+                        queryVariables = ToQueryString(criteria);
                     }
-                    HttpResponseMessage response = await client.GetAsync($"portal/organizations/{orgId}/users?{queyVariables}", cancellationToken);
+                    HttpResponseMessage response = await client.GetAsync($"portal/organizations/{orgId}/users?{queryVariables}", cancellationToken);
                     response.EnsureSuccessStatusCode();
                     var json = await response.Content.ReadAsStringAsync();
                     var responsemessage = DeserializeJson<List<MinimalUserDto>>(json);
